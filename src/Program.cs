@@ -21,25 +21,25 @@ class Program
 
         BigInteger result = 1;
 
-        BigInteger ı = 1;
+        BigInteger i = 1;
 
         const int barY = 4;
         const int numY = 2;
 
-        while (ı <= n)
+        while (i <= n)
         {
-            result *= ı;
+            result *= i;
 
             Console.SetCursorPosition(0, numY);
 
-            string numStr = ShortenBigInteger(result, (int)ı);
+            string numStr = ShortenBigInteger(result, (int)i);
 
-            Console.WriteLine($"{ı}! = {numStr}".PadRight(Console.WindowWidth));
+            Console.WriteLine($"{i}! = {numStr}".PadRight(Console.WindowWidth));
 
             Console.SetCursorPosition(0, barY);
-            ProgressBar(n, ı);
+            ProgressBar(n, i);
 
-            ı++;
+            i++;
         }
 
         Console.SetCursorPosition(0, barY + 2);
