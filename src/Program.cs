@@ -32,7 +32,7 @@ class Program
 
             Console.SetCursorPosition(0, numY);
 
-            string numStr = ShortenBigInteger(result, (int)i);
+            string numStr = ShortenBigInteger(result);
 
             Console.WriteLine($"{i}! = {numStr}".PadRight(Console.WindowWidth));
 
@@ -79,7 +79,7 @@ class Program
         Console.Write(bar.PadRight(Console.WindowWidth));
     }
 
-    static string ShortenBigInteger(BigInteger num, int i)
+    static string ShortenBigInteger(BigInteger num)
     {
         string s = num.ToString();
         if (s.Length <= 20)
