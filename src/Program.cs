@@ -69,9 +69,8 @@ class Program
     static void ProgressBar(BigInteger toplam, BigInteger an)
     {
         const int barSize = 40;
-        const decimal ratio = 1.0m;
 
-        double percent = (double)((decimal)an * ratio / (decimal)toplam);
+        double percent = (double)((decimal)an / (decimal)toplam);
 
         int filled = (int)(percent * barSize);
         string bar = "[" + new string('#', filled).PadRight(barSize) + $"] {percent:P0}";
