@@ -66,11 +66,11 @@ class Program
         if (restart.Trim().ToLower() == "y") goto Restart;
     }
 
-    static void ProgressBar(BigInteger toplam, BigInteger an)
+    static void ProgressBar(BigInteger total, BigInteger current)
     {
         const int barSize = 40;
 
-        double percent = (double)((decimal)an / (decimal)toplam);
+        double percent = (double)((decimal)current / (decimal)total);
 
         int filled = (int)(percent * barSize);
         string bar = "[" + new string('#', filled).PadRight(barSize) + $"] {percent:P0}";
